@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class CFX_AutodestructWhenNoChildren : MonoBehaviour {
+	
+	void Update () {
+		if (transform.GetChildCount() == 0) {
+			Destroy(gameObject);
+		}
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MaxAngularVelocity : MonoBehaviour
+{
+    void Start()
+    {
+        GetComponent<Rigidbody>().maxAngularVelocity = float.PositiveInfinity;
+    }
+}

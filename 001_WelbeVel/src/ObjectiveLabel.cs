@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ObjectiveLabel : MonoBehaviour
+{
+	void Start()
+	{
+		GameManager gameManager = FindObjectOfType<GameManager>();
+		GetComponent<Text>().text = gameManager.CurrentMissionInfo._description;
+	}
+}
