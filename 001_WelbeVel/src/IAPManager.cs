@@ -1,5 +1,4 @@
 using UnityEngine;
-using Stores;
 using System.Globalization;
 
 public class IAPManager : MonoBehaviour

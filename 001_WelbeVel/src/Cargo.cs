@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// Marks a droppable cargo object.
+public class Cargo : MonoBehaviour
+{
+}
