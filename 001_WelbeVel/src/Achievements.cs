@@ -58,7 +58,7 @@ public class Achievements : MonoBehaviour
 
     void Compare()
     {
-        for (int i = 0; i < 10; i++)
+        for (int i = 0; i < 20; i++)
         {
             achievements[i].achievementState = PlayerPrefs.GetInt("Achievement" + achievements[i].name);
         }

@@ -68,6 +68,10 @@ public class Mission : MonoBehaviour
 			{
 				c.ConditionStatusChanged += Lose;
 			}
+			else if (c.Type == MissionCondition.ConditionType.SECONDARY)
+			{
+				c.ConditionStatusChanged += Secondary;
+			}
 		}
 	}
 
@@ -83,6 +87,10 @@ public class Mission : MonoBehaviour
 			{
 				c.ConditionStatusChanged -= Lose;
 			}
+			else if (c.Type == MissionCondition.ConditionType.SECONDARY)
+			{
+				c.ConditionStatusChanged -= Secondary;
+			}
 		}
 	}
 
@@ -96,6 +104,12 @@ public class Mission : MonoBehaviour
 	{
 		//Lose
 		EndMission(false);
+	}
+
+	public void Secondary(bool met)
+	{
+		GameManager gameManager = FindObjectOfType<GameManager>();
+		gameManager.GetProgress().UnlockStar(gameManager.CurrentMission, 1);
 	}
 
 	void EndMission(bool win)
@@ -117,6 +131,7 @@ public class Mission : MonoBehaviour
 			}
 
 			screen = _winScreen;
+			PlayerPrefs.SetInt("MissionID" + gameManager.CurrentMission, 1);
 
 			gameManager.GetProgress().UnlockStar(gameManager.CurrentMission, 0);
 			if (!gameManager.DidRestart)

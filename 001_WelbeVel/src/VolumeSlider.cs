@@ -13,7 +13,7 @@ public class VolumeSlider : MonoBehaviour {
 			GetComponent<UnityEngine.UI.Slider>().value = PlayerPrefs.GetFloat("Sound",1f);
 
 
-		_audioSource.volume = PlayerPrefs.GetFloat("Music", 1f);
+		_audioSource.volume = PlayerPrefs.GetFloat(_audioSource.name, 1f);
 	}
 	
 	public void OnValueChanged(float volume) {
