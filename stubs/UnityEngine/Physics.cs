@@ -209,7 +209,8 @@ namespace UnityEngine
 				far = Math.Min(far, Math.Max(t1, t2));
 			}
 			t = near;
-			return near <= far;
+			// A ray that only grazes a face, as one leaving the box from its surface does, hits nothing.
+			return near < far;
 		}
 	}
 }
