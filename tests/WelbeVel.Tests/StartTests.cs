@@ -20,5 +20,31 @@ namespace WelbeVel.Tests
 			Assert.Equal(1, Engine.ActiveScene);
 			Assert.Equal("Sparrow", GameObject.Find("PlaneName").GetComponent<UnityEngine.UI.Text>().text);
 		}
+
+		[Fact]
+		public void LoadingShowsTheOverlayThenTheInterstitialBeforeTheSceneComesIn()
+		{
+			Do("click Mission1");
+			Assert.Contains("Progress: ", Look());
+			Do("wait 0.2");
+			Assert.Equal(2, Engine.ActiveScene);
+			Assert.True(Log.IndexOf("Interstitial: would show an interstitial ad") < Log.IndexOf("Analytics: mission {title=Two gates"));
+			Assert.Null(Obj("Overlay"));
+			Assert.Null(Obj("Black overlay"));
+		}
+
+		[Fact]
+		public void LoadFakeShowsTheOverlayUntilTheAdCloses()
+		{
+			bool closed = false;
+			LoadingScreen.LoadingScreen screen = LoadingScreen.LoadingScreen.instance;
+			screen.LoadFake(() => closed = true);
+			Do("wait 2");
+			Assert.NotNull(Obj("Overlay"));
+			screen.GetComponent<vg_interstitial>().Show();
+			Assert.True(closed);
+			Do("wait 1.1");
+			Assert.Null(Obj("Overlay"));
+		}
 	}
 }
