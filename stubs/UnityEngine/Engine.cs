@@ -123,12 +123,12 @@ namespace UnityEngine
 			if (IsLive(b) && !b._enableSent)
 			{
 				b._enableSent = true;
-				Send(b, "OnEnable");
+				Call(b, "OnEnable");
 			}
 			else if (!IsLive(b) && b._enableSent)
 			{
 				b._enableSent = false;
-				Send(b, "OnDisable");
+				Call(b, "OnDisable");
 			}
 		}
 
@@ -138,12 +138,12 @@ namespace UnityEngine
 			if (!c._awoken)
 			{
 				c._awoken = true;
-				Send(c, "Awake");
+				Call(c, "Awake");
 			}
 			if (IsLive(c) && !c._enableSent)
 			{
 				c._enableSent = true;
-				Send(c, "OnEnable");
+				Call(c, "OnEnable");
 			}
 		}
 
@@ -152,7 +152,7 @@ namespace UnityEngine
 			if (c._enableSent)
 			{
 				c._enableSent = false;
-				Send(c, "OnDisable");
+				Call(c, "OnDisable");
 			}
 			if (c is MonoBehaviour mb) StopCoroutines(mb, r => true);
 		}
@@ -178,12 +178,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in Objects())
 				foreach (Component c in go._components.ToArray())
-					if (c is MonoBehaviour && c._started && IsLive(c)) Send(c, message);
-		}
-
-		internal static void Send(Component c, string message, params object[] args)
-		{
-			Call(c, message, args);
+					if (c is MonoBehaviour && c._started && IsLive(c)) Call(c, message);
 		}
 
 		/// <summary>Calls the named method of the component's class or its base classes, if it has one; logs what it throws.</summary>
@@ -226,23 +221,23 @@ namespace UnityEngine
 			if (obj._destroyed) return;
 			if (obj is Component c)
 			{
-				Deactivate(c);
-				if (c._awoken) Send(c, "OnDestroy");
-				c._destroyed = true;
+				Dispose(c);
 				c.gameObject._components.Remove(c);
 				return;
 			}
 			var go = (GameObject)obj;
 			foreach (Transform child in go.transform._children.ToArray()) DestroyNow(child.gameObject);
-			foreach (Component component in go._components.ToArray())
-			{
-				Deactivate(component);
-				if (component._awoken) Send(component, "OnDestroy");
-				component._destroyed = true;
-			}
+			foreach (Component component in go._components.ToArray()) Dispose(component);
 			go._destroyed = true;
 			go.transform.SetParent(null, false);
 			_objects.Remove(go);
+		}
+
+		static void Dispose(Component c)
+		{
+			Deactivate(c);
+			if (c._awoken) Call(c, "OnDestroy");
+			c._destroyed = true;
 		}
 
 		static void EndOfFrame()
@@ -288,7 +283,7 @@ namespace UnityEngine
 				foreach (Component c in go._components.ToArray()) Activate(c);
 			foreach (GameObject go in Objects())
 				foreach (Component c in go._components.ToArray())
-					if (IsLive(c)) Send(c, "OnLevelWasLoaded", index);
+					if (IsLive(c)) Call(c, "OnLevelWasLoaded", index);
 		}
 
 		// ---- coroutines and Invoke ----

@@ -156,10 +156,10 @@ namespace UnityEngine
 		{
 			if (!Engine.IsLive(a) || !Engine.IsLive(b)) return;
 			foreach (MonoBehaviour m in a.GetComponents<MonoBehaviour>())
-				if (Engine.IsLive(m)) Engine.Send(m, message, b);
+				if (Engine.IsLive(m)) Engine.Call(m, message, b);
 			if (!Engine.IsLive(a) || !Engine.IsLive(b)) return;
 			foreach (MonoBehaviour m in b.GetComponents<MonoBehaviour>())
-				if (Engine.IsLive(m)) Engine.Send(m, message, a);
+				if (Engine.IsLive(m)) Engine.Call(m, message, a);
 		}
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance)

@@ -11,14 +11,11 @@ namespace UnityEngine.Purchasing
 		}
 	}
 
-	// A product's id in each store, by store name.
+	// A product's id in each store; there is one store here, which uses the product's own id.
 	public class IDs
 	{
-		private Dictionary<string, string> _ids = new Dictionary<string, string>();
-
 		public void Add(string id, string store)
 		{
-			_ids[store] = id;
 		}
 	}
 
