@@ -24,7 +24,7 @@ namespace Example
 				case "click": Touch<IPointerClickHandler>(Name(words, 0), h => h.OnPointerClick(new PointerEventData())); break;
 				case "press": Touch<IPointerDownHandler>(Name(words, 0), h => h.OnPointerDown(new PointerEventData())); break;
 				case "release": Release(Name(words, 0)); break;
-				case "slide": Slide(Name(words, 1), Number(words[words.Length - 1])); break;
+				case "slide": Touch<Slider>(Name(words, 1), s => s.value = Number(words[words.Length - 1])); break;
 				case "drag": Drag(Name(words, 2), new Vector2(Number(words[words.Length - 2]), Number(words[words.Length - 1]))); break;
 				case "key": Input.SetAxis(words[1], Number(words[2])); break;
 				case "tilt": Input.acceleration = new Vector3(Number(words[1]), Number(words[2]), Number(words[3])); break;
@@ -63,19 +63,16 @@ namespace Example
 		{
 			GameObject control = Control(name);
 			if (control == null) return;
-			foreach (T handler in control.GetComponents<T>()) send(handler);
+			// As the engine's event system does, a handler that throws is logged and play goes on.
+			foreach (T handler in control.GetComponents<T>())
+				try { send(handler); }
+				catch (Exception e) { Debug.LogException(e); }
 		}
 
 		static void Release(string name)
 		{
 			Touch<IPointerUpHandler>(name, h => h.OnPointerUp(new PointerEventData()));
 			if (_dragging.Remove(name)) Touch<IEndDragHandler>(name, h => h.OnEndDrag(new PointerEventData()));
-		}
-
-		static void Slide(string name, float value)
-		{
-			GameObject control = Control(name);
-			if (control != null) control.GetComponent<Slider>().value = value;
 		}
 
 		static void Drag(string name, Vector2 move)

@@ -22,6 +22,16 @@ namespace WelbeVel.Tests
 		}
 
 		[Fact]
+		public void AHandlerThatThrowsIsLoggedAndPlayGoesOn()
+		{
+			// ModeTransitionB finds its animators only after Start's short wait.
+			Do("click Mission0", "wait 0.18", "click Switch");
+			Assert.Contains("Exception: System.NullReferenceException", Log);
+			Assert.Contains("at ModeTransitionB.SwitchStart()", Log);
+			Assert.Contains("Player at", Look());
+		}
+
+		[Fact]
 		public void LoadingShowsTheOverlayThenTheInterstitialBeforeTheSceneComesIn()
 		{
 			Do("click Mission1");
