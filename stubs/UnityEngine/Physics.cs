@@ -50,7 +50,7 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Its motor torque pushes its body along the body's forward axis; brake and steer are kept.</summary>
+	/// <summary>Its motor torque pushes its body along the body's forward axis, its steer angle turns the body as it rolls; brake is kept.</summary>
 	public sealed class WheelCollider : Behaviour
 	{
 		public float radius = 0.5f;
@@ -73,7 +73,7 @@ namespace UnityEngine
 		public void GetWorldPose(out Vector3 pos, out Quaternion quat)
 		{
 			pos = transform.position;
-			quat = transform.rotation;
+			quat = transform.rotation * Quaternion.Euler(0, steerAngle, 0);
 		}
 
 		public void ConfigureVehicleSubsteps(float speedThreshold, int stepsBelowThreshold, int stepsAboveThreshold) { }
@@ -110,8 +110,17 @@ namespace UnityEngine
 			foreach (WheelCollider wheel in Live<WheelCollider>())
 			{
 				Rigidbody body = wheel.GetComponentInParent<Rigidbody>();
-				if (body != null && !body.isKinematic)
-					body.velocity += body.transform.forward * (wheel.motorTorque / wheel.radius / body.mass * dt);
+				if (body == null || body.isKinematic) continue;
+				Vector3 forward = body.transform.forward;
+				body.velocity += forward * (wheel.motorTorque / wheel.radius / body.mass * dt);
+				// A steered wheel turns its body, and the body's velocity, about the up axis as it rolls, so that
+				// it rolls where it points about a point as far behind the body's centre as the wheel is ahead.
+				float ahead = Vector3.Dot(wheel.transform.position - body.transform.position, forward);
+				if (ahead == 0) continue;
+				float turn = Vector3.Dot(body.velocity, forward) * (float)Math.Tan(wheel.steerAngle * Mathf.Deg2Rad) / (2 * ahead) * dt;
+				Quaternion yaw = Quaternion.Euler(0, turn * Mathf.Rad2Deg, 0);
+				body.transform.rotation = yaw * body.transform.rotation;
+				body.velocity = yaw * body.velocity;
 			}
 			foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>())
 			{

@@ -57,10 +57,16 @@ namespace WelbeVel.Tests
 			Assert.True(car.transform.position.z > 10);
 			Assert.Equal(1, car.gear);
 			Assert.InRange(car.sound.pitch, 1.1f, 1.3f);
-			Do("press Left");
+			Do("press Left", "wait 0.2");
 			Assert.Equal(new[] { -25f, -25f, 0f, 0f }, car.wheels.Select(w => w.steerAngle));
+			// The car turns left, its velocity with it, and the front tire shows the steer.
+			float heading = car.transform.eulerAngles.y;
+			Assert.True(car.transform.position.x < -1 && heading > 270 && heading < 330 && Body.velocity.x < -10);
+			Assert.Equal(12.5f, Obj("Tire FL").transform.localEulerAngles.y, 3);
 			Do("release Left", "release Gas", "key Vertical 1", "key Horizontal 1");
 			Assert.Equal(new[] { 1000f, 25f }, new[] { car.wheels[2].motorTorque, car.wheels[1].steerAngle });
+			Do("wait 0.2");
+			Assert.InRange(Mathf.DeltaAngle(heading, car.transform.eulerAngles.y), 30, 90);
 			Do("key Horizontal 0", "key Vertical -1", "wait 4");
 			Assert.Equal(-500, car.wheels[0].motorTorque);
 			Assert.True(Body.velocity.z < 0);
